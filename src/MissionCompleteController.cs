@@ -117,9 +117,7 @@ public class MissionCompleteController : MonoBehaviour {
                 
                 screen.SetActive(false);
                 
-                // This adds the component of the template prefab, not of the instance created
-                // above, so the list entry is the template itself.
-                screens.Add(screenCards.GetComponent<MissionCompleteWindow>());
+                screens.Add(screen.GetComponent<MissionCompleteWindow>());
             }
             
 
@@ -218,9 +216,8 @@ public class MissionCompleteController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Moves the target 20 units per fixed step toward targetPosition and ends once it is within 20
-    /// units (400 squared), then calls onEnd. The object can stop up to 20 units short, since the
-    /// loop exits before the snap branch is reached.
+    /// Moves the target 20 units per fixed step toward targetPosition, snaps it there once it is
+    /// within 20 units (400 squared), then calls onEnd.
     /// </summary>
     private IEnumerator ShowHideMove(Transform target, Vector3 targetPosition, Action onEnd = null)
     {
@@ -228,7 +225,7 @@ public class MissionCompleteController : MonoBehaviour {
         
         WaitForFixedUpdate _animationDelay = new WaitForFixedUpdate();
         
-        while ((target.localPosition - targetPosition).sqrMagnitude > sqrSpeed)
+        while (target.localPosition != targetPosition)
         {
             Vector3 speedVector = targetPosition - target.localPosition;
             if (speedVector.sqrMagnitude > sqrSpeed)

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using UnityEngine.Purchasing;
 
 namespace Dordevel
 {
@@ -140,22 +139,21 @@ namespace Dordevel
 
             switch (id)
             {
+                // A button's callback is optional, but the popup hides either way.
                 case 1:
-                    // A button with no callback does nothing when pressed, not even closing the
-                    // popup.
                     if (popupBuilder.button1 != null && popupBuilder.button1.callback != null)
                     {
                         popupBuilder.button1.callback();
-                        Hide();
                     }
+                    Hide();
                     break;
 
                 case 2:
                     if (popupBuilder.button2 != null && popupBuilder.button2.callback != null)
                     {
                         popupBuilder.button2.callback();
-                        Hide();
                     }
+                    Hide();
                     break;
 
                 // Id 3 is the background tap. It closes the popup only when closing is allowed and

@@ -1,0 +1,11 @@
+using System;
+
+namespace Dordevel
+{
+    public interface IDordevel
+    {
+        bool IsRewardedVideoLoaded { get; }
+
+        void ShowRewardedVideoAd(Action<bool> callback);
+    }
+}
