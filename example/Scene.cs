@@ -39,7 +39,6 @@ public class Scene
 
         newCardWindow = Create<NewCardWindow>(null, "NewCardWindow");
         newCardWindow.CardImage = Create<Image>(newCardWindow, "CardImage");
-        newCardWindow.HeadText = Create<Text>(newCardWindow, "HeadText");
         newCardWindow.CardName = Create<Text>(newCardWindow, "CardName");
         newCardWindow.StartAngle = new Vector3(0, -90, 0);
         newCardWindow.BaseRotateSpeed = new Vector3(0, 180, 0);

@@ -7,17 +7,14 @@ namespace UnityEngine
 {
     public class Transform : Component, IEnumerable
     {
-        [NonSerialized] private Transform parentTransform;
         [NonSerialized] internal List<Transform> children = new List<Transform>();
         private Vector3 eulerAngles;
 
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
 
-        public Transform parent
-        {
-            get { return parentTransform; }
-        }
+        [field: NonSerialized]
+        public Transform parent { get; private set; }
 
         public Vector3 position
         {
@@ -42,11 +39,11 @@ namespace UnityEngine
 
         public void SetParent(Transform parent)
         {
-            if (parentTransform != null)
+            if (this.parent != null)
             {
-                parentTransform.children.Remove(this);
+                this.parent.children.Remove(this);
             }
-            parentTransform = parent;
+            this.parent = parent;
             if (parent != null)
             {
                 parent.children.Add(this);
