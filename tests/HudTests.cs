@@ -39,6 +39,9 @@ public class HudTests : SceneTest
         PopupBuilder.Create().SetFirstButton("Yes").SetSecondButton("No").Show();
         Assert.Equal((1f, -40f), (button.pivot.x, button.anchoredPosition.x));
         Assert.False(scene.popup.closeButton.activeSelf);
+
+        PopupBuilder.Create().SetFirstButton("Yes").SetSecondButton("No").SetCloseButton().Show();
+        Assert.True(scene.popup.closeButton.activeSelf);
     }
 
     [Fact]

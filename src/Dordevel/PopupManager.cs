@@ -82,10 +82,7 @@ namespace Dordevel
             {
                 instance.button2.gameObject.SetActive(true);
 
-                if (!popupBuilder.closeButtonEnabled)
-                {
-                    instance.closeButton.gameObject.SetActive(false);
-                }
+                instance.closeButton.gameObject.SetActive(popupBuilder.closeButtonEnabled);
 
                 instance.button2.SetText(popupBuilder.button2.label, popupBuilder.button2.valueColor, popupBuilder.button2.icon, popupBuilder.button2.value);
                 
