@@ -21,7 +21,7 @@ namespace Dordevel {
 
                 // The ads component is added before the plugin, so it already exists on the object
                 // when the plugin starts.
-                var ads = go.AddComponent<DordevelAds>();
+                go.AddComponent<DordevelAds>();
 
                 _instance = go.AddComponent<DordevelPlugin>();
             }
