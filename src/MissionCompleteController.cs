@@ -70,13 +70,13 @@ public class MissionCompleteController : MonoBehaviour {
                 summaryPremium.text = (int)(PlayerInfo.Get(PlayerInfo.Param.PremiumMoney) - WorldManager.instance.bonuses.resultPremium) + "+<color=green>" + WorldManager.instance.bonuses.resultPremium + "</color>";
                 summaryPremium.gameObject.SetActive(true);
 
-                premiumIcon.gameObject.SetActive(true);
+                premiumIcon.SetActive(true);
             }
             else
             {
                 summaryPremium.gameObject.SetActive(false);
 
-                premiumIcon.gameObject.SetActive(false);
+                premiumIcon.SetActive(false);
             }
             
             

@@ -70,7 +70,7 @@ namespace Dordevel
                 instance.button2.gameObject.SetActive(false);
                 // The close button is always shown when there is only one button, whatever
                 // closeButtonEnabled says.
-                instance.closeButton.gameObject.SetActive(true);
+                instance.closeButton.SetActive(true);
 
                 //Если кнопка всего одна - центрируем её, так как она всегда показывается справа
                 instance.button1.GetComponent<RectTransform>().pivot = new Vector2(0.5f, instance.button1.GetComponent<RectTransform>().pivot.y);
@@ -82,7 +82,7 @@ namespace Dordevel
             {
                 instance.button2.gameObject.SetActive(true);
 
-                instance.closeButton.gameObject.SetActive(popupBuilder.closeButtonEnabled);
+                instance.closeButton.SetActive(popupBuilder.closeButtonEnabled);
 
                 instance.button2.SetText(popupBuilder.button2.label, popupBuilder.button2.valueColor, popupBuilder.button2.icon, popupBuilder.button2.value);
                 

@@ -114,11 +114,6 @@ namespace UnityEngine
             PlayerLoop.objects.Add(this);
         }
 
-        public GameObject gameObject
-        {
-            get { return this; }
-        }
-
         public Transform transform
         {
             get { return (Transform)components[0]; }
