@@ -15,15 +15,15 @@ namespace Dordevel
     {
         private static TopPanel instance = null;
         
-        public UnityEngine.UI.Text money;
-        public UnityEngine.UI.Text wings;
-        public UnityEngine.UI.Text fuel;
+        public Text money;
+        public Text wings;
+        public Text fuel;
 
         private CanvasGroup myCanvasGroup;
 
         private const float _SHOWSPEED = 0.04f;
         private const float _HIDESPEED = 0.06f;
-        private readonly WaitForEndOfFrame _animationSpeed = new WaitForEndOfFrame();
+        private readonly WaitForEndOfFrame _animationDelay = new WaitForEndOfFrame();
         
         
         void Awake()
@@ -66,7 +66,7 @@ namespace Dordevel
             instance.wings.GetOrAddComponent<Counter>().SetFormatter(val =>
                 (val >= 1000) ? (Mathf.Round(val / 100) / 10).ToString("0.0") + "K" : Mathf.Round(val).ToString());
             
-            instance.money.GetOrAddComponent<Counter>().ForceSetNumber(((int) PlayerInfo.Get(PlayerInfo.Param.Money)));
+            instance.money.GetOrAddComponent<Counter>().ForceSetNumber((int) PlayerInfo.Get(PlayerInfo.Param.Money));
             instance.wings.GetOrAddComponent<Counter>().ForceSetNumber((int) PlayerInfo.Get(PlayerInfo.Param.PremiumMoney));
 
             instance.fuel.text = (int) PlayerInfo.Get(PlayerInfo.Param.CurrentFuel) + "/" +
@@ -140,7 +140,7 @@ namespace Dordevel
                 // The alpha steps once per frame, so a full fade-in takes 25 frames and a fade-out
                 // about 17.
                 myCanvasGroup.alpha += _SHOWSPEED;
-                yield return _animationSpeed;
+                yield return _animationDelay;
             }
         }
 
@@ -149,7 +149,7 @@ namespace Dordevel
             while (myCanvasGroup.alpha > 0f)
             {
                 myCanvasGroup.alpha -= _HIDESPEED;
-                yield return _animationSpeed;
+                yield return _animationDelay;
             }
             // The panel is deactivated only after it has fully faded out, so a Show that comes
             // later stops this before it happens.
